@@ -1,0 +1,9 @@
+namespace LEDDriverCtrlLibrary
+{
+	public enum CtrlLEDType
+	{
+		Red,
+		Green,
+		Blue
+	}
+}
