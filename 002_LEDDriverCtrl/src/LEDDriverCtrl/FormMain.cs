@@ -109,7 +109,7 @@ namespace LEDDriverCtrl
             {
                 // 赤LED の PWM 値を変更
                 _led.SetLEDOutput(
-                    LEDDriverCtrlLibrary.CtrlLEDType.RED,
+                    LEDDriverCtrlLibrary.CtrlLEDType.Red,
                     (Byte)_trackBar_R.Value);
                 _toolStripStatusLabel_Message.Text =
                     "赤 LED PWM 値変更に成功。";
@@ -132,7 +132,7 @@ namespace LEDDriverCtrl
             {
                 // 緑LED の PWM 値を変更
                 _led.SetLEDOutput(
-                    LEDDriverCtrlLibrary.CtrlLEDType.GREEN,
+                    LEDDriverCtrlLibrary.CtrlLEDType.Green,
                     (Byte)_trackBar_G.Value);
                 _toolStripStatusLabel_Message.Text =
                     "緑 LED PWM 値変更に成功。";
@@ -155,7 +155,7 @@ namespace LEDDriverCtrl
             {
                 // 青LED の PWM 値を変更
                 _led.SetLEDOutput(
-                    LEDDriverCtrlLibrary.CtrlLEDType.BLUE,
+                    LEDDriverCtrlLibrary.CtrlLEDType.Blue,
                     (Byte)_trackBar_B.Value);
                 _toolStripStatusLabel_Message.Text =
                     "青 LED PWM 値変更に成功。";
