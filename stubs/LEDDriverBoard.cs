@@ -36,59 +36,44 @@ namespace LEDDriverBoard
 		static string Answer( string line )
 		{
 			string _command = line.Length >= 2 ? line.Substring( 0, 2 ) : line;
-			string _arg = line.Substring( _command.Length );
 			byte[] _values;
 
+			//引数なしのコマンドは行全体で判定
+			switch( line ) {
+			case "GR":
+			case "GG":
+			case "GB":
+				return string.Format( "OK{0}:{1:X2}", line, _rgb["RGB".IndexOf( line[1] )] );
+			case "GD":
+				return string.Format( "OKGD:{0:X2},{1:X2},{2:X2}", _rgb[0], _rgb[1], _rgb[2] );
+			case "GS":
+				return "OKGS:" + ( _sw ? "1" : "0" );
+			case "SS0":
+			case "SS1":
+				_sw = ( line == "SS1" );
+				return "OKSS";
+			case "SV":
+				_eeprom = (byte[])_rgb.Clone();
+				return "OKSV";
+			case "LD":
+				_rgb = (byte[])_eeprom.Clone();
+				return "OKLD";
+			}
 			switch( _command ) {
 			case "SR":
 			case "SG":
 			case "SB":
-				if( !ParseHex( _arg, 1, out _values ) ) {
+				if( !ParseHex( line.Substring( 2 ), 1, out _values ) ) {
 					break;
 				}
 				_rgb["RGB".IndexOf( line[1] )] = _values[0];
 				return "OK" + _command;
 			case "SD":
-				if( !ParseHex( _arg, 3, out _values ) ) {
+				if( !ParseHex( line.Substring( 2 ), 3, out _values ) ) {
 					break;
 				}
 				_rgb = _values;
 				return "OK" + _command;
-			case "GR":
-			case "GG":
-			case "GB":
-				if( _arg != "" ) {
-					break;
-				}
-				return string.Format( "OK{0}:{1:X2}", _command, _rgb["RGB".IndexOf( line[1] )] );
-			case "GD":
-				if( _arg != "" ) {
-					break;
-				}
-				return string.Format( "OKGD:{0:X2},{1:X2},{2:X2}", _rgb[0], _rgb[1], _rgb[2] );
-			case "SS":
-				if( _arg != "0" && _arg != "1" ) {
-					break;
-				}
-				_sw = ( _arg == "1" );
-				return "OKSS";
-			case "GS":
-				if( _arg != "" ) {
-					break;
-				}
-				return "OKGS:" + ( _sw ? "1" : "0" );
-			case "SV":
-				if( _arg != "" ) {
-					break;
-				}
-				_eeprom = (byte[])_rgb.Clone();
-				return "OKSV";
-			case "LD":
-				if( _arg != "" ) {
-					break;
-				}
-				_rgb = (byte[])_eeprom.Clone();
-				return "OKLD";
 			}
 			//読めない行
 			return "NG" + line;
