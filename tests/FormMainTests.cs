@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.IO.Ports;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using LEDDriverCtrlLibrary;
 using Xunit;
@@ -98,6 +101,36 @@ namespace LEDDriverCtrl.Tests
             Assert.False(CtrlEnabled);
             Open(Board.Port);
             Assert.Equal("オープンできました。", Status);
+        }
+
+        [Fact]
+        public void ReopenSendsNothingBackToTheBoard()
+        {
+            using (Cable cable = new Cable())
+            using (SerialPort board = new SerialPort(cable.Far, 38400))
+            {
+                // 受けたコマンドを記録し、GD には rgb を返すボード
+                string rgb = "00,00,00";
+                List<string> commands = new List<string>();
+                board.NewLine = "\r\n";
+                board.Open();
+                Task.Run(() =>
+                {
+                    while (true)
+                    {
+                        string line = board.ReadLine();
+                        commands.Add(line);
+                        board.WriteLine(line == "GD" ? "OKGD:" + rgb : "OKGS:0");
+                    }
+                });
+                Open(cable.Near);
+                Click("_button_COMClose");
+                rgb = "01,02,03";
+                commands.Clear();
+                Open(cable.Near);
+                Assert.Equal(new[] { 1, 2, 3 }, Sliders);
+                Assert.Equal(new[] { "GS", "GS", "GD", "GS" }, commands);
+            }
         }
 
         [Fact]

@@ -52,6 +52,7 @@ namespace LEDDriverCtrl
                 _led.Open(_comboBox_PortName.Text);
 
                 // 現在のドライバの設定をイベントを発火せずにスライダーのつまみに反映
+                _ignoreValueChangedEvent = true;
                 LEDDriverCtrlLibrary.LEDPWMValue rgb = _led.GetLEDOutput();
                 _trackBar_R.Value = (int)rgb.Red;
                 _trackBar_G.Value = (int)rgb.Green;
