@@ -285,7 +285,7 @@ namespace LEDDriverCtrlLibrary
 			}
 
 			string _response;
-			string _commText = _commText = "GD\r\n";
+			string _commText = "GD\r\n";
 			//送信
 			byte[] _commByte =
 				System.Text.Encoding.ASCII.GetBytes( _commText );
@@ -374,7 +374,7 @@ namespace LEDDriverCtrlLibrary
 			}
 
 			string _response;
-			string _commText = _commText = "SV\r\n";
+			string _commText = "SV\r\n";
 			//送信
 			byte[] _commByte =
 				System.Text.Encoding.ASCII.GetBytes( _commText );
@@ -397,7 +397,7 @@ namespace LEDDriverCtrlLibrary
 			}
 
 			string _response;
-			string _commText = _commText = "LD\r\n";
+			string _commText = "LD\r\n";
 			//送信
 			byte[] _commByte =
 				System.Text.Encoding.ASCII.GetBytes( _commText );
