@@ -54,9 +54,9 @@ namespace LEDDriverCtrl
                 // 現在のドライバの設定をイベントを発火せずにスライダーのつまみに反映
                 _ignoreValueChangedEvent = true;
                 LEDDriverCtrlLibrary.LEDPWMValue rgb = _led.GetLEDOutput();
-                _trackBar_R.Value = (int)rgb.Red;
-                _trackBar_G.Value = (int)rgb.Green;
-                _trackBar_B.Value = (int)rgb.Blue;
+                _trackBar_R.Value = rgb.Red;
+                _trackBar_G.Value = rgb.Green;
+                _trackBar_B.Value = rgb.Blue;
                 _checkBox_SW.Checked = _led.GetLEDSwitch();
 
                 // コントロールボタンの活性制御
@@ -214,9 +214,9 @@ namespace LEDDriverCtrl
                 _ignoreValueChangedEvent = true;
 
                 LEDDriverCtrlLibrary.LEDPWMValue rgb = _led.GetLEDOutput();
-                _trackBar_R.Value = (int)rgb.Red;
-                _trackBar_G.Value = (int)rgb.Green;
-                _trackBar_B.Value = (int)rgb.Blue;
+                _trackBar_R.Value = rgb.Red;
+                _trackBar_G.Value = rgb.Green;
+                _trackBar_B.Value = rgb.Blue;
 
                 _ignoreValueChangedEvent = false;
 
